@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLSCore;
 using UnityEngine.UI;
 using System.Collections;
 
