@@ -1,4 +1,4 @@
-// The host's side of a frame: typed commands become clicks, keys and waits; after each command one
+// The host's side of a frame: typed commands become clicks, keys, waits and parking; after each command one
 // frame runs and the screen is printed.
 using System;
 using System.Collections.Generic;
@@ -47,6 +47,10 @@ public static class Host
             for (int i = Frames(value); i > 0; i--)
                 Engine.Frame();
         }
+        else if (words[0] == "park")
+        {
+            Park(Frames(value ?? "10"), value != null);
+        }
         else
         {
             Click(words[0], value);
@@ -87,6 +91,39 @@ public static class Host
             Console.WriteLine("Nothing on screen answers " + name);
     }
 
+    // The player's live vehicle stays in the open parking zone of its kind, once a frame, until the zone
+    // closes or the time is up; with a time given, it then drives out.
+    static void Park(int frames, bool leave)
+    {
+        GameObject vehicle = Vehicle();
+        string[] kinds = vehicle != null && vehicle.GetComponent<PlayerCar>() != null
+            ? new[] { "ParkingOnTruck", "CarParkingInCity" }
+            : new[] { "TrailerParking", "TrailerFinalParking" };
+        Collider zone = Engine.Live<Collider>().FirstOrDefault(z => z.gameObject.activeInHierarchy && kinds.Contains(z.gameObject.tag));
+        if (vehicle == null || zone == null)
+        {
+            Console.WriteLine("No vehicle to park, or no parking open for it");
+            return;
+        }
+        for (int i = 0; i < frames && zone && zone.gameObject.activeInHierarchy; i++)
+        {
+            vehicle.SendMessage("OnTriggerStay", zone);
+            Engine.Frame();
+        }
+        if (leave && zone && zone.gameObject.activeInHierarchy)
+            vehicle.SendMessage("OnTriggerExit", zone);
+    }
+
+    static GameObject Vehicle()
+    {
+        PlayerCar car = Engine.Live<PlayerCar>().FirstOrDefault(c => c.gameObject.activeInHierarchy);
+        if (car != null)
+            return car.gameObject;
+        if (PlayerTruck.instance != null && PlayerTruck.instance.GetComponent<RCC_CarControllerV3>().enabled)
+            return PlayerTruck.instance.gameObject;
+        return null;
+    }
+
     public static void Print()
     {
         List<GameObject> live = Engine.LiveObjects().ToList();
@@ -96,6 +133,22 @@ public static class Host
             Console.WriteLine("   " + text.gameObject.name + ": " + text.text.Replace("\n", " "));
         Console.WriteLine("   shown: " + string.Join(", ", live.Where(go => watched.Contains(go.name) && Visible(go)).Select(go => go.name)));
         Console.WriteLine("   truck: body " + Scenes.truckBody.GetTexture("_MainTex") + ", rims " + Scenes.truckRim.GetTexture("_MainTex"));
+        LevelHandler level = LevelHandler.instance;
+        if (level == null)
+            return;
+        PlayUI ui = PlayUI.instance;
+        GameObject vehicle = Vehicle();
+        Console.WriteLine("   gauge " + level.parkingImage.fillAmount.ToString("0.00", CultureInfo.InvariantCulture)
+            + ", drive " + ui.driveImage.sprite + ", reverse " + ui.ReverseImage.sprite + ", lights " + ui.headLightsButtonImage.sprite);
+        Console.WriteLine("   driving: " + (vehicle == null ? "none" : vehicle.transform.parent.gameObject.name + "/" + vehicle.name)
+            + ", truck at " + level.playerTruck.transform.position
+            + ", open: " + string.Join(", ", Engine.Live<Collider>().Where(z => z.gameObject.activeInHierarchy).Select(z => z.gameObject.name)));
+        Console.WriteLine("   on truck: " + Active(level.carsOnDummyTruck) + "; in city: " + Active(level.dummyCarsInCity));
+    }
+
+    static string Active(GameObject group)
+    {
+        return string.Join(", ", Enumerable.Range(0, group.transform.childCount).Select(group.transform.GetChild).Where(c => c.gameObject.activeSelf).Select(c => c.gameObject.name));
     }
 
     // Shown: active, not scaled to zero and not waiting below the screen, nor any of its parents.

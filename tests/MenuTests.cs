@@ -246,7 +246,7 @@ public class MenuTests
         string ad = Play.Do("wait 0.3");
         Assert.Contains("Interstitial ad asked at Load", ad);
         Assert.Contains("== MainScene: Loading", Play.Screen(ad));
-        Assert.Contains("== GamePlay", Play.Do("wait 0.2"));
+        Assert.Contains("== GamePlay: PlayUI", Play.Do("wait 0.2"));
     }
 
     [Fact]

@@ -28,6 +28,17 @@ public static class Play
         return output.Substring(output.LastIndexOf("== "));
     }
 
+    // A launch with the levels before it unlocked, then through the menu, map, customization and
+    // loading screens into GamePlay on that level.
+    public static string Level(int level)
+    {
+        PlayerPrefs.DeleteAll();
+        for (int i = 2; i <= level; i++)
+            PlayerPrefs.SetInt("Level" + i + "_isLocked", 0);
+        Launch(false);
+        return Do("wait 0.3", "OnPlayButtonClicked", "wait 0.2", "OnPlayButtonClicked", "OnPlayButtonClicked", "wait 0.6");
+    }
+
     static string Capture(Action action)
     {
         TextWriter console = Console.Out;
