@@ -143,12 +143,16 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void CompletingTheLastLevelUnlocksNothing()
+    public void EveryLevelPlaysToItsCompletePanelAndTheLastUnlocksNothing()
     {
-        Play.Level(10);
-        string screen = Park(21);
+        string screen = "";
+        foreach (LevelItem level in DataProvider.GetLevelsDataList())
+        {
+            Play.Level(int.Parse(level.id));
+            screen = Park(21);
+            Assert.Contains("TotalCashEarned: " + level.maxReward, screen);
+        }
 
-        Assert.Contains("TotalCashEarned: 5500", screen);
         Assert.Contains("on truck: Car5, Car6, Car7, Car8; in city: Car1, Car2, Car3, Car4", screen);
         Assert.All(GameManager.instance.levelsDataList.Cast<LevelItem>(), level => Assert.False(level.isLocked));
         Assert.Contains("shown: Level10", Play.Do("OnNextButtonClick", "wait 0.2"));
