@@ -12,18 +12,16 @@ using UnityEngine.UI;
 public static class Host
 {
     // The panels, popups, messages and objects whose showing the screen print reports.
-    static readonly HashSet<string> watched = new HashSet<string>
+    static readonly HashSet<string> watched = new HashSet<string>(new[]
     {
         "LoadingImage", "SettingsPanel", "QuitPopup", "VideoCoinsRewardedMsg", "VideoNotAvailableMsg", "LiveScene",
         "Lock", "LessCurrencyMsg", "ItemUnlockedMsg", "BuyPopup", "BuyButton", "GoButton", "ColorSelection",
         "RimSelection", "PlayPanel", "PausePanel", "LevelCompletePanel", "LevelFailedPanel", "MiniMap", "DGear",
         "NGear", "RGear", "NGlow", "HeadLights", "LowerPlank", "UpperPlank", "ArrowPointer"
-    };
+    }.Concat(DataProvider.GetLevelsDataList().Cast<LevelItem>().Select(level => level.baseName)));
 
     public static void Start()
     {
-        for (int i = 1; i <= 10; i++)
-            watched.Add("Level" + i);
         Engine.RegisterScene("MainScene", Scenes.MainScene);
         Engine.RegisterScene("GamePlay", Scenes.GamePlay);
         Scenes.MakeAssets();
