@@ -89,7 +89,7 @@ namespace UnityEngine
                 if (mb.started && Runs(mb))
                     Call(mb, "Update");
             }
-            foreach (Timed t in invokes.Where(t => t.due <= now + 1e-6).ToList())
+            foreach (Timed t in invokes.Where(Due).ToList())
             {
                 invokes.Remove(t);
                 if (!t.owner.destroyed)
@@ -99,7 +99,7 @@ namespace UnityEngine
             {
                 if (t.owner.destroyed || !t.owner.gameObject.activeInHierarchy)
                     routines.Remove(t);
-                else if (t.due <= now + 1e-6)
+                else if (Due(t))
                     Step(t);
             }
             keysDown.Clear();
@@ -178,6 +178,16 @@ namespace UnityEngine
             return all;
         }
 
+        static IEnumerable<MonoBehaviour> Scripts(List<GameObject> tree)
+        {
+            return tree.SelectMany(g => g.components).OfType<MonoBehaviour>();
+        }
+
+        static bool Due(Timed t)
+        {
+            return t.due <= now + 1e-6;
+        }
+
         internal static void Wake(MonoBehaviour mb)
         {
             if (mb.destroyed || !mb.gameObject.activeInHierarchy)
@@ -193,13 +203,13 @@ namespace UnityEngine
 
         internal static void WakeTree(GameObject go)
         {
-            foreach (MonoBehaviour mb in Tree(go).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour mb in Scripts(Tree(go)).ToList())
                 Wake(mb);
         }
 
         internal static void Disable(GameObject go)
         {
-            foreach (MonoBehaviour mb in Tree(go).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(Runs).ToList())
+            foreach (MonoBehaviour mb in Scripts(Tree(go)).Where(Runs).ToList())
                 Call(mb, "OnDisable");
         }
 
@@ -208,7 +218,7 @@ namespace UnityEngine
             if (go.destroyed)
                 return;
             List<GameObject> tree = Tree(go);
-            List<MonoBehaviour> scripts = tree.SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> scripts = Scripts(tree).ToList();
             if (notify && !go.IsAsset)
             {
                 foreach (MonoBehaviour mb in scripts.Where(Runs).ToList())
