@@ -2,6 +2,9 @@
 // scripts call. Nothing is rendered, simulated or heard: each keeps the state it is given.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -177,6 +180,17 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static string file;
+
+        // The host's file, when it names one: read now, written on Save() and at quit; a line a key.
+        public static void UseFile(string path)
+        {
+            file = path;
+            if (!File.Exists(path))
+                return;
+            foreach (string[] line in File.ReadAllLines(path).Select(line => line.Split('\t')))
+                values[line[0]] = line[1] == "int" ? (object)int.Parse(line[2], CultureInfo.InvariantCulture) : float.Parse(line[2], CultureInfo.InvariantCulture);
+        }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
@@ -200,6 +214,8 @@ namespace UnityEngine
 
         public static void Save()
         {
+            if (file != null)
+                File.WriteAllLines(file, values.Select(pair => pair.Key + "\t" + (pair.Value is int ? "int" : "float") + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
         }
 
         public static void DeleteAll()

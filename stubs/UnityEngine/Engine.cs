@@ -160,6 +160,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in Live<MonoBehaviour>().Where(mb => mb.awoken))
                 Call(mb, "OnApplicationQuit");
+            PlayerPrefs.Save();
             foreach (GameObject go in LiveObjects().Where(go => go.transform.parent == null))
                 DestroyObject(go, true);
             quit = true;
