@@ -255,6 +255,8 @@ public class MenuTests
         Play.Launch();
         string output = Play.Do("SetBackgroundMusicVolume -20", "SetSoundVolume -5", "SetBackgroundMusicPitch 1.5", "PlaySuccess", "PlayFailure");
         Assert.Equal(1.5f, SoundManager.instance.backgroundLoop.pitch);
+        Assert.Contains("Mixer: musicVolume = -20", output);
+        Assert.Contains("Pitch: 1.5", output);
         Assert.Contains("Sound: Success", output);
         Assert.Contains("Sound: Failure", output);
 

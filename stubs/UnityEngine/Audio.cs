@@ -1,5 +1,7 @@
-// Stand-in for the engine's audio mixer (UnityEngine.Audio): it keeps the named values it is set.
+// Stand-in for the engine's audio mixer (UnityEngine.Audio): it keeps the named values it is set and prints each.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine.Audio
 {
@@ -10,6 +12,7 @@ namespace UnityEngine.Audio
         public bool SetFloat(string name, float value)
         {
             values[name] = value;
+            Console.WriteLine("Mixer: " + name + " = " + value.ToString(CultureInfo.InvariantCulture));
             return true;
         }
 

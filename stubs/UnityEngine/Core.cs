@@ -366,7 +366,18 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public float pitch = 1;
+        float pitchValue = 1;
+
+        public float pitch
+        {
+            get { return pitchValue; }
+            set
+            {
+                pitchValue = value;
+                Console.WriteLine("Pitch: " + value.ToString(CultureInfo.InvariantCulture));
+            }
+        }
+
         public Audio.AudioMixerGroup outputAudioMixerGroup;
 
         public void PlayOneShot(AudioClip clip)
