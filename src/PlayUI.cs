@@ -139,7 +139,7 @@ public class PlayUI : MonoBehaviour
 		playPanel.SetActive(true);
 		GameManager.instance.isGamePaused = false;
 		SoundManager.instance.ButtonClickSoundInGamePlay();
-		
+		CancelInvoke("ShowPauseAd");
 		Time.timeScale = 1;
 	}
 	public void SetHeadLightsObject(GameObject headLights)

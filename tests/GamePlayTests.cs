@@ -181,6 +181,9 @@ public class GamePlayTests
         string again = Play.Do("key Escape", "wait 1.5");
         Assert.Contains("Interstitial ad asked at Pause", again);
         Assert.DoesNotContain("Video ad asked", again);
+        Play.Do("OnResumeButtonClick", "OnPauseButtonClick");
+        Assert.DoesNotContain("ad asked", Play.Do("OnResumeButtonClick", "wait 1.5"));
+        Assert.Equal(1, Time.timeScale);
 
         Play.Do("park");
         Assert.Contains("CarsLoadingStatus: 0/1", Play.Do("OnReplayButtonClick"));

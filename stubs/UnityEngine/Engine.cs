@@ -311,6 +311,11 @@ namespace UnityEngine
             invokes.Add(new Timed { owner = owner, method = method, due = now + delay });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            invokes.RemoveAll(t => t.owner == owner && t.method == method);
+        }
+
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
             Timed t = new Timed { owner = owner, routine = routine };

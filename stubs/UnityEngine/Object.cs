@@ -256,6 +256,11 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         public void StartCoroutine(string methodName, object value = null)
         {
             object routine = value == null ? Engine.Call(this, methodName) : Engine.Call(this, methodName, value);
