@@ -4,7 +4,7 @@ using System.Collections;
 
 /// <summary>
 /// Countdown bar stepped once per second through iTween completion callbacks; onProgressEnded fires
-/// when the bar empties.
+/// when the bar reaches its end.
 /// </summary>
 public class ProgressManager : MonoBehaviour
 {
@@ -89,9 +89,8 @@ public class ProgressManager : MonoBehaviour
                 progressBar.fillAmount += (1 / timeSeconds);
             }
         }
-        // Only an empty bar fires onProgressEnded. A FILLIN bar reaching 1 is stopped by
-        // StartProgressTimerAction instead.
-        if (progressBar.fillAmount == 0)
+        // A FILLOUT bar that is empty or a FILLIN bar that is full fires onProgressEnded.
+        if ((type == ProgressType.FILLOUT && progressBar.fillAmount == 0) || (type == ProgressType.FILLIN && progressBar.fillAmount == 1))
         {
             if (onProgressEnded != null)
                 onProgressEnded.Invoke();

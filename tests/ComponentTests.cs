@@ -100,6 +100,24 @@ public class ComponentTests
     }
 
     [Fact]
+    public void AFillingBarEndsWhenFullNotWhenEmptyAndPaused()
+    {
+        bool[] ended = { false };
+        ProgressManager progress = CountdownBar(2, ended);
+        progress.type = ProgressType.FILLIN;
+        progress.GetComponent<Image>().fillAmount = 0;
+        Engine.Frame();
+        GameManager.instance.isGamePaused = true;
+
+        Frames(1.5f);
+        Assert.False(ended[0]);
+        GameManager.instance.isGamePaused = false;
+        Frames(2);
+        Assert.Equal(1, progress.GetComponent<Image>().fillAmount);
+        Assert.True(ended[0]);
+    }
+
+    [Fact]
     public void CarItemBuildsItsImagePaths()
     {
         CarItem car = new CarItem("1", "Sedan", "red", false, 0, 1, 1, 1, 1);
