@@ -20,7 +20,7 @@ public class LoadingView : MonoBehaviour {
 		}
 	}
 
-    void Destroy()
+    void OnDestroy()
     {
         iTween.Stop();
     }

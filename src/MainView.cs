@@ -70,7 +70,7 @@ public class MainView : MonoBehaviour {
         }
 	}
 
-    void Destroy()
+    void OnDestroy()
     {
         iTween.Stop();
     }

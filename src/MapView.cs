@@ -42,7 +42,7 @@ public class MapView : MonoBehaviour
         }
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         iTween.Stop();
     }

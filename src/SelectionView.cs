@@ -53,10 +53,7 @@ public class SelectionView : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Unity calls OnDestroy, not Destroy, so nothing invokes this method on teardown.
-    /// </summary>
-    void Destroy()
+    void OnDestroy()
     {
         iTween.Stop();
     }
