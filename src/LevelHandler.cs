@@ -131,7 +131,7 @@ public class LevelHandler : MonoBehaviour
         }
         else if(level == 10)
         {
-            // On level 10, loading continues until three cars are on board, but only before the
+            // On level 10, loading continues until four cars are on board, but only before the
             // first destination is reached; after that, each load hands the truck back.
             if (numOfCarsLoaded < 4 && numOfDestinationCovers == 0)
             {
