@@ -140,9 +140,9 @@ public class GameManager : MonoBehaviour
         // A stored balance of zero, including a missing key, triggers a 2000 starting grant.
         if (curreny == 0)
         {
-            UpdateCurrencyStatus(2000);
+            UpdateCurrencyStatus(GameUtils.START_CURRENCY);
         }
-        int status = 0;
+        int colorStatus = 0;
         //UNLOCK COLOR
         UpgradeItem ct = null;
         // Index 0 is the free default item, so the loop starts at 1. A missing key defaults to 1,
@@ -150,21 +150,21 @@ public class GameManager : MonoBehaviour
         for (int i = 1; i < colorsDataList.Count; i++)
         {
             ct = colorsDataList[i] as UpgradeItem;
-            status = PlayerPrefs.GetInt(ct.baseName + "_isLocked",1);
-            if (status == 0)
+            colorStatus = PlayerPrefs.GetInt(ct.baseName + "_isLocked",1);
+            if (colorStatus == 0)
             {
                 ct.isLocked = false;
             }  
         }
 
         //UNLOCK RIMS
-        int status1 = 0;
+        int rimStatus = 0;
         UpgradeItem rt = null;
         for (int i = 1; i < rimsDataList.Count; i++)
         {
             rt = rimsDataList[i] as UpgradeItem;
-            status1 = PlayerPrefs.GetInt(rt.baseName + "_isLocked",1);
-            if (status1 == 0)
+            rimStatus = PlayerPrefs.GetInt(rt.baseName + "_isLocked",1);
+            if (rimStatus == 0)
             {
                 rt.isLocked = false;
             }
@@ -172,8 +172,8 @@ public class GameManager : MonoBehaviour
 
 		// Level 2's lock key serves as the first-run marker. While it is still locked, only Level1
 		// is written as unlocked. Once Level 2 is unlocked, every level's saved flag is applied.
-		int status3 = PlayerPrefs.GetInt ((levelsDataList[1] as LevelItem).baseName + "_isLocked", 1);
-		if (status3 == 1) 
+		int levelStatus = PlayerPrefs.GetInt ((levelsDataList[1] as LevelItem).baseName + "_isLocked", 1);
+		if (levelStatus == 1) 
 		{
 			PlayerPrefs.SetInt ((levelsDataList[0] as LevelItem).baseName + "_isLocked", 0);
 			PlayerPrefs.SetInt ((levelsDataList[0] as LevelItem).baseName + "_earnedStars", 0);
@@ -191,8 +191,8 @@ public class GameManager : MonoBehaviour
 			for (int i = 0; i < levelsDataList.Count; i++)
 			{
 				lt = levelsDataList[i] as LevelItem;
-				status3 = PlayerPrefs.GetInt(lt.baseName + "_isLocked",1);
-				if (status3 == 0)
+				levelStatus = PlayerPrefs.GetInt(lt.baseName + "_isLocked",1);
+				if (levelStatus == 0)
 				{
 					lt.isLocked = false;
 				}

@@ -192,19 +192,19 @@ public class PlayUI : MonoBehaviour
 	{
 		// The message grows from zero scale to full size in 0.25 s. The fade then calls
 		// HideNotifications when it completes, which shrinks both messages back to zero.
-		Hashtable param1 = new Hashtable();
-		param1.Add("scale", new Vector3(1, 1, 1));
-		param1.Add("time", 0.25f);
+		Hashtable param = new Hashtable();
+		param.Add("scale", new Vector3(1, 1, 1));
+		param.Add("time", 0.25f);
 
-		iTween.ScaleTo(notification, param1);
+		iTween.ScaleTo(notification, param);
 
 
-		Hashtable Param2_0 = new Hashtable();
-		Param2_0.Add("aplha", 1f);
-		Param2_0.Add("time", 1f);
-		Param2_0.Add("oncompletetarget", gameObject);
-		Param2_0.Add("oncomplete", "HideNotifications");
-		iTween.FadeTo(notification, Param2_0);
+		Hashtable fadeParam = new Hashtable();
+		fadeParam.Add("aplha", 1f);
+		fadeParam.Add("time", 1f);
+		fadeParam.Add("oncompletetarget", gameObject);
+		fadeParam.Add("oncomplete", "HideNotifications");
+		iTween.FadeTo(notification, fadeParam);
 	}
 	void HideNotifications()
 	{

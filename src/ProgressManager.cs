@@ -64,12 +64,12 @@ public class ProgressManager : MonoBehaviour
 
             // A ScaleTo with no scale target acts as a 1-second timer whose completion calls
             // UpdateBar.
-            Hashtable Param2_0 = new Hashtable();
-            Param2_0.Add("aplha", 1f);
-            Param2_0.Add("time", 1);
-            Param2_0.Add("oncompletetarget", gameObject);
-            Param2_0.Add("oncomplete", "UpdateBar");
-            iTween.ScaleTo(gameObject,Param2_0);
+            Hashtable param = new Hashtable();
+            param.Add("aplha", 1f);
+            param.Add("time", 1);
+            param.Add("oncompletetarget", gameObject);
+            param.Add("oncomplete", "UpdateBar");
+            iTween.ScaleTo(gameObject,param);
         }
     }
     //UPDATING BAR UI EVERY SECOND
@@ -105,7 +105,7 @@ public class ProgressManager : MonoBehaviour
     {
         // Three stars at or above warnLimit, two below it, one below dangerLimit. For example,
         // with limits 0.5 and 0.25, a fill of 0.3 gives two stars.
-        int value = 3;
+        int value = GameUtils.MAX_STARS_TO_EARN;
         if (progressBar.fillAmount < warnLimit)
         {
             value = 2;
