@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 using UnityEngine.Networking;
-using System.Runtime.InteropServices;
 namespace Unity
 {
-[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 public class GeneratedNetworkCode
 {
     /// <summary>
@@ -13,9 +11,9 @@ public class GeneratedNetworkCode
     /// </summary>
     public static void _ReadStructSyncListVehicleTransform_RCC_UNetNetwork(NetworkReader reader, RCC_UNetNetwork.SyncListVehicleTransform instance)
     {
-        ushort num = reader.ReadUInt16();
+        ushort count = reader.ReadUInt16();
         instance.Clear();
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        for (ushort i = 0; i < count;i += 1)
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
@@ -24,29 +22,29 @@ public class GeneratedNetworkCode
     {
         // The count is cast to ushort, so lists longer than 65535 wrap and the extra items are not
         // framed correctly.
-        ushort num = (ushort)value.Count;
-        writer.Write(num);
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        ushort count = (ushort)value.Count;
+        writer.Write(count);
+        for (ushort i = 0; i < count;i += 1)
         {
-            value.SerializeItem(writer, value.GetItem((int)num2));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
     public static void _ReadStructSyncListVehicleInput_RCC_UNetNetwork(NetworkReader reader, RCC_UNetNetwork.SyncListVehicleInput instance)
     {
-        ushort num = reader.ReadUInt16();
+        ushort count = reader.ReadUInt16();
         instance.Clear();
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        for (ushort i = 0; i < count;i += 1)
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
     }
     public static void _WriteStructSyncListVehicleInput_RCC_UNetNetwork(NetworkWriter writer, RCC_UNetNetwork.SyncListVehicleInput value)
     {
-        ushort num = (ushort)value.Count;
-        writer.Write(num);
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        ushort count = (ushort)value.Count;
+        writer.Write(count);
+        for (ushort i = 0; i < count;i += 1)
         {
-            value.SerializeItem(writer, value.GetItem((int)num2));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
     /// <summary>
@@ -60,25 +58,25 @@ public class GeneratedNetworkCode
         }
         else
         {
-            UInt16 num = (UInt16)value.Length;
-            writer.Write(num);
+            UInt16 count = (UInt16)value.Length;
+            writer.Write(count);
             // The loop index is ushort but is compared with int Length. Past 65535 it wraps and
             // never ends, so the array length must stay below 65536.
             for (UInt16 i = 0; i < value.Length;  ++i)
             {
-                writer.Write(value[(Int32)i]);
+                writer.Write(value[i]);
             }
         }
     }
     public static Single[] _ReadArraySingle_None(NetworkReader reader)
     {
-        Int32 num = (Int32)reader.ReadUInt16();
-        if (num == 0)
+        Int32 count = reader.ReadUInt16();
+        if (count == 0)
         {
             return new Single[0];
         }
-        Single[] array = new Single[num];
-        for (Int32 i = 0; i < num; i++)
+        Single[] array = new Single[count];
+        for (Int32 i = 0; i < count; i++)
         {
             array[i] = reader.ReadSingle();
         }
@@ -86,38 +84,38 @@ public class GeneratedNetworkCode
     }
     public static void _ReadStructSyncListVehicleConfigurations_RCC_UNetNetwork(NetworkReader reader, RCC_UNetNetwork.SyncListVehicleConfigurations instance)
     {
-        ushort num = reader.ReadUInt16();
+        ushort count = reader.ReadUInt16();
         instance.Clear();
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        for (ushort i = 0; i < count;i += 1)
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
     }
     public static void _WriteStructSyncListVehicleConfigurations_RCC_UNetNetwork(NetworkWriter writer, RCC_UNetNetwork.SyncListVehicleConfigurations value)
     {
-        ushort num = (ushort)value.Count;
-        writer.Write(num);
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        ushort count = (ushort)value.Count;
+        writer.Write(count);
+        for (ushort i = 0; i < count;i += 1)
         {
-            value.SerializeItem(writer, value.GetItem((int)num2));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
     public static void _ReadStructSyncListVehicleLights_RCC_UNetNetwork(NetworkReader reader, RCC_UNetNetwork.SyncListVehicleLights instance)
     {
-        ushort num = reader.ReadUInt16();
+        ushort count = reader.ReadUInt16();
         instance.Clear();
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        for (ushort i = 0; i < count;i += 1)
         {
             instance.AddInternal(instance.DeserializeItem(reader));
         }
     }
     public static void _WriteStructSyncListVehicleLights_RCC_UNetNetwork(NetworkWriter writer, RCC_UNetNetwork.SyncListVehicleLights value)
     {
-        ushort num = (ushort)value.Count;
-        writer.Write(num);
-        for (ushort num2 = 0; num2 < num;num2 += 1)
+        ushort count = (ushort)value.Count;
+        writer.Write(count);
+        for (ushort i = 0; i < count;i += 1)
         {
-            value.SerializeItem(writer, value.GetItem((int)num2));
+            value.SerializeItem(writer, value.GetItem(i));
         }
     }
     /// <summary>
@@ -256,11 +254,11 @@ public class GeneratedNetworkCode
         }
         else
         {
-            UInt16 num = (UInt16)value.Length;
-            writer.Write(num);
+            UInt16 count = (UInt16)value.Length;
+            writer.Write(count);
             for (UInt16 i = 0; i < value.Length;  ++i)
             {
-                writer.Write(value[(Int32)i]);
+                writer.Write(value[i]);
             }
         }
     }
